@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class GravityChange : MonoBehaviour {
+	
+	public GravityChange(){
+	}
+	
+	void FixedUpdate () {
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LiveTileClass : MonoBehaviour {
+
+	HighScoreList hSList;
+	Symmetry symmetry;
+
+
+	void Start () {
+
+	}
+
+
+}
