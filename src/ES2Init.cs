@@ -35,6 +35,7 @@ public class ES2Init : MonoBehaviour {
 		types.Add(typeof(Material), new ES2_Material());
 		types.Add(typeof(Rect), new ES2_Rect());
 		types.Add(typeof(Bounds), new ES2_Bounds());
+		types.Add(typeof(Sprite), new ES2_Sprite());
 		
 		// Physics
 		types.Add(typeof(Transform), new ES2_Transform());
