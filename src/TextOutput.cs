@@ -30,9 +30,9 @@ public class TextOutput : MonoBehaviour {
             SetText("Game's", "not over", 3);
         }
         
-        // Unity serialises public strings as empty rather than null, so this branch usually runs
-        // for a component set up in the editor.
-        if (sceneNote1 != null || sceneNote2 != null)
+        // Unity serialises public strings as empty rather than null, so an empty note counts as
+        // none and leaves the notes above in place.
+        if (!string.IsNullOrEmpty(sceneNote1) || !string.IsNullOrEmpty(sceneNote2))
         {
             SetText(sceneNote1, sceneNote2, 9);
         }

@@ -23,8 +23,10 @@ public static class ES2 {
 	}
 
 	static void Save(string key, Action<ES2Writer> write) {
-		using(BinaryWriter stream = new BinaryWriter(File.Create(PathOf(key)))) {
-			write(new ES2Writer(stream));
+		// Written whole once every value has gone through, so a failed save leaves no file behind.
+		using(MemoryStream memory = new MemoryStream()) {
+			write(new ES2Writer(new BinaryWriter(memory)));
+			File.WriteAllBytes(PathOf(key), memory.ToArray());
 		}
 	}
 

@@ -53,6 +53,8 @@ namespace UnityEngine {
 			PlayerPrefs.values = null;
 		}
 
+		internal static void AddScene(string name, Action builder) { scenes.Add(new KeyValuePair<string, Action>(name, builder)); }
+
 		// A prefab is an asset: out of the scene, never awake, only cloned.
 		internal static GameObject MakePrefab(GameObject go) {
 			go.prefab = true;
@@ -481,7 +483,7 @@ namespace UnityEngine {
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
-		static SortedDictionary<string, object> Values {
+		internal static SortedDictionary<string, object> Values {
 			get {
 				if(values != null) return values;
 				values = new SortedDictionary<string, object>();
