@@ -46,8 +46,10 @@ public abstract class GameTest : IDisposable {
 	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 	protected string Log { get { return log.ToString(); } }
 
+	// A script's exception or a message nobody takes shows as an "error" line, and fails the test.
 	public void Dispose() {
 		Engine.output = Console.Out;
 		Directory.Delete(data, true);
+		Assert.DoesNotContain("error ", Log);
 	}
 }
