@@ -96,6 +96,7 @@ public static partial class Scenes {
 		Animated(block, "BlockDisappear", 0.3f);
 		block.AddComponent<MeshRenderer>().material = new Material("Block");
 		GameObject touch = Make("Touch", 0, 0, block.transform);
+		touch.transform.localScale = Vector3.one;
 		touch.AddComponent<BoxCollider>().enabled = false;
 		touch.AddComponent<BlockTouch>().enabled = false;
 		Prefab(block);
@@ -146,7 +147,7 @@ public static partial class Scenes {
 		GameObject background = Make("Background");
 		background.AddComponent<SpriteRenderer>();
 
-		GameObject blocks = Make("Blocks", -1.236f, 2.5f, null, "Blocks");
+		GameObject blocks = Make("Blocks", -0.089f, 3.6f, null, "Blocks");
 		CreateLevel level = blocks.AddComponent<CreateLevel>();
 		level.height = 4;
 		level.width = 8;

@@ -4,6 +4,7 @@
  */
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +46,39 @@ public abstract class GameTest : IDisposable {
 	protected static void Wait(float seconds) { Engine.Wait(seconds); }
 	protected static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 	protected string Log { get { return log.ToString(); } }
+
+	// A game scene after the Logo, on a later run unless firstRun is 0.
+	protected static void Play(object scene, int firstRun = 1) {
+		Load("Logo");
+		PlayerPrefs.SetInt("firstRun", firstRun);
+		Load(scene);
+		Engine.Frame();
+	}
+
+	// Marks every diamond level acquired, so that no level gets the diamond note.
+	protected static void NoDiamondLevels() {
+		foreach(string level in LevelsToComplete.instance.GetLevels().Where(LevelsToComplete.instance.ExistsDiamond)) LevelsToComplete.instance.AddDiamondAcquired(level);
+	}
+
+	// Frees the ball from the paddle as a player's tap does, and lets it fly for a frame.
+	protected static GameObject Release() {
+		Wait(0.5f);
+		Tap(0, -4);
+		return Ball;
+	}
+
+	protected static GameObject Ball { get { return GameObject.FindWithTag("PlayerBall"); } }
+	protected static BlockCounter Counter { get { return GameObject.FindWithTag("Blocks").GetComponent<BlockCounter>(); } }
+	protected static Destroy[] Blocks { get { return GameObject.FindWithTag("Blocks").GetComponentsInChildren<Destroy>(); } }
+	protected static int Score { get { return int.Parse(Find<TextMesh>("Score").text); } }
+	protected static string Note(string name) { return Find<TextMesh>(name + "1").text + " / " + Find<TextMesh>(name + "2").text; }
+
+	// Sends the ball at the object from just below it.
+	protected static void Shoot(GameObject ball, Component target, float speed = 6) {
+		ball.transform.position = target.transform.position - new Vector3(0, 0.4f, 0);
+		ball.rigidbody.velocity = new Vector3(0, speed, 0);
+		Wait(0.1f);
+	}
 
 	// A script's exception or a message nobody takes shows as an "error" line, and fails the test.
 	public void Dispose() {

@@ -95,6 +95,7 @@ namespace UnityEngine {
 			StartAll();
 			Each("FixedUpdate");
 			Physics.Step();
+			StartAll();
 			MouseEvents();
 			Each("Update");
 			foreach(Animation a in Object.FindObjectsOfType<Animation>()) a.Advance(Time.deltaTime);
