@@ -60,11 +60,18 @@ public abstract class GameTest : IDisposable {
 		foreach(string level in LevelsToComplete.instance.GetLevels().Where(LevelsToComplete.instance.ExistsDiamond)) LevelsToComplete.instance.AddDiamondAcquired(level);
 	}
 
-	// Frees the ball from the paddle as a player's tap does, and lets it fly for a frame.
+	// Frees the ball from the paddle as a player's tap does, and lets it start flying.
 	protected static GameObject Release() {
 		Wait(0.5f);
 		Tap(0, -4);
+		Engine.Frame();
 		return Ball;
+	}
+
+	// Puts the object at x, y on the play field's depth, moving at vx, vy.
+	protected static void Move(GameObject go, float x, float y, float vx = 0, float vy = 0) {
+		go.transform.position = new Vector3(x, y, go.transform.position.z);
+		go.rigidbody.velocity = new Vector3(vx, vy, 0);
 	}
 
 	protected static GameObject Ball { get { return GameObject.FindWithTag("PlayerBall"); } }
