@@ -1,7 +1,8 @@
 /*
- * Keeps a twenty-slot int array as a queue of fruit sound indexes. PlayFruitCatch clears
- * allPlayed, and PlayFromQueue plays the entry at playQueueIndexFirst and then moves that index
- * forward.
+ * Keeps a twenty-slot int array as a ring queue of fruit catch combos. PlayFruitCatch stores the
+ * combo at playQueueIndexLast, and Update plays the entry at playQueueIndexFirst through
+ * PlayFromQueue once the previous sound has finished. Both indexes wrap at the end of the array,
+ * and allPlayed tells whether the queue is empty.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -21,6 +22,12 @@ public class SimpleSoundPlayer : MonoBehaviour {
         playQueue = new int[20];
     }
 
+    void Update()
+    {
+        if (!allPlayed && !audio.isPlaying)
+            PlayFromQueue();
+    }
+
     public void PlayFruitCatch(int combo)
     {
         AddToQueue(combo);
@@ -28,13 +35,15 @@ public class SimpleSoundPlayer : MonoBehaviour {
 
     private void AddToQueue(int combo)
     {
+        playQueue[playQueueIndexLast] = combo;
+        playQueueIndexLast = (playQueueIndexLast + 1) % playQueue.Length;
         allPlayed = false;
     }
 
     private AudioClip GiveFromQueue()
     {
         // The stored value is wrapped by the clip count, so 23 with five clips plays clip 3. An
-        // empty list divides by zero, and a front index past 19 throws.
+        // empty list divides by zero.
         return fruitSounds[playQueue[playQueueIndexFirst] % fruitSounds.Count];
     }
 
@@ -43,7 +52,7 @@ public class SimpleSoundPlayer : MonoBehaviour {
         audio.clip = GiveFromQueue();
         if (audio.clip != null)
         {
-            playQueueIndexFirst++;
+            playQueueIndexFirst = (playQueueIndexFirst + 1) % playQueue.Length;
             audio.Play();
             CheckIfAllPlayed();
         }
@@ -51,9 +60,6 @@ public class SimpleSoundPlayer : MonoBehaviour {
 
     private void CheckIfAllPlayed()
     {
-        for (int i = 0; i < playQueue.Length; i++ )
-        {
-            allPlayed = false;
-        }
+        allPlayed = playQueueIndexFirst == playQueueIndexLast;
     }
 }
