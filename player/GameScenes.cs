@@ -266,7 +266,7 @@ public static partial class Scenes {
 			create.fruitPlaceHolders.Add(holder);
 		}
 		foreach(string name in FruitNames) {
-			GameObject icon = new GameObject(name, typeof(RectTransform));
+			GameObject icon = Sized(new GameObject(name, typeof(RectTransform)), 0.5f, 0.5f, 0.5f);
 			icon.AddComponent<Rigidbody>().isKinematic = true;
 			icon.AddComponent<BoxCollider>();
 			icon.AddComponent<CollideAndStop>();
