@@ -74,10 +74,7 @@ public class CatchTests : GameTest {
 
 	[Fact]
 	public void J11_ACaughtDiamondScoresAndIsAcquiredForTheLevel() {
-		Load("Logo");
-		foreach(string c in new[] { "G", "Y", "P", "B" }) {
-			for(int n = 0; n <= 32; n += 2) LevelsToComplete.instance.AddDiamondLevel(c + n);
-		}
+		AllDiamondLevels();
 		Play("GameScene");
 		Release();
 		string level = Counter.fullLevelName;

@@ -55,6 +55,14 @@ public abstract class GameTest : IDisposable {
 		Engine.Frame();
 	}
 
+	// Makes every level name a diamond level.
+	protected static void AllDiamondLevels() {
+		Load("Logo");
+		foreach(string c in new[] { "G", "Y", "P", "B" }) {
+			for(int n = 0; n <= 32; n += 2) LevelsToComplete.instance.AddDiamondLevel(c + n);
+		}
+	}
+
 	// Marks every diamond level acquired, so that no level gets the diamond note.
 	protected static void NoDiamondLevels() {
 		foreach(string level in LevelsToComplete.instance.GetLevels().Where(LevelsToComplete.instance.ExistsDiamond)) LevelsToComplete.instance.AddDiamondAcquired(level);

@@ -25,10 +25,7 @@ public class LevelTests : GameTest {
 
 	[Fact]
 	public void J7_ADiamondLevelHasOneDiamondBlockAndItsNote() {
-		Load("Logo");
-		foreach(string c in new[] { "G", "Y", "P", "B" }) {
-			for(int n = 0; n <= 32; n += 2) LevelsToComplete.instance.AddDiamondLevel(c + n);
-		}
+		AllDiamondLevels();
 		Play("GameScene");
 		Assert.Single(Blocks, b => b.diamondBlock);
 		Assert.Equal("Diamond / Level!", Note("Line"));

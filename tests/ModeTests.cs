@@ -83,6 +83,8 @@ public class ModeTests : GameTest {
 		Move(ball, 1.5f, -3);
 		Wait(0.5f);
 		Assert.Equal(1.5f, finger.transform.position.x, 2);
+		finger.SendMessage("PlayComeBack");
+		Assert.EndsWith("sound fingerComeBack", Log.Trim());
 		Animator hand = GameObject.Find("Hand").GetComponent<Animator>();
 		Shoot(ball, finger.transform);
 		Assert.Contains("sound fingerHit", Log);

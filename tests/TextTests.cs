@@ -31,7 +31,7 @@ public class TextTests : GameTest {
 		Assert.Equal(1, animation.speed);
 		Wait(0.1f);
 		Assert.Equal(-1, animation.speed);
-		Assert.True(Find<Animation>("Texts").isPlaying);
+		Assert.InRange(animation.time, 0.01f, 0.49f);
 		Wait(0.5f);
 		Assert.Equal(0, animation.time);
 		GameObject next = Find<ShowNextButton>("ShowNext").nextButton;

@@ -121,7 +121,6 @@ namespace UnityEngine {
 		List<AnimationState> states = new List<AnimationState>();
 
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }
-		public bool isPlaying { get { return states.Any(s => s.playing); } }
 
 		public void AddClip(string name, float length) { states.Add(new AnimationState { name = name, length = length }); }
 		public void Play() { Play(states[0].name); }
@@ -155,7 +154,6 @@ namespace UnityEngine {
 		public void Play(bool withChildren) {
 			foreach(ParticleSystem p in withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }) p.Play();
 		}
-		public void Stop() { playedAt = float.NegativeInfinity; }
 		public bool IsAlive(bool withChildren) {
 			return (withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }).Any(p => p.isPlaying);
 		}

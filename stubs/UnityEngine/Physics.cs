@@ -68,21 +68,16 @@ namespace UnityEngine {
 
 	public struct ContactPoint {
 		public Collider otherCollider;
-		public Vector3 point;
 	}
 
-	// Seen from the receiving side: the other collider, its object and body.
+	// Seen from the receiving side: the other collider.
 	public class Collision {
 		public Collider collider;
 		public ContactPoint[] contacts;
-		public GameObject gameObject { get { return collider.gameObject; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
 		public Transform transform {
 			get { return collider.attachedRigidbody != null ? collider.attachedRigidbody.transform : collider.transform; }
 		}
@@ -126,8 +121,6 @@ namespace UnityEngine {
 				if(near > far || (hitInfo.collider != null && near >= best)) continue;
 				best = near;
 				hitInfo.collider = c;
-				hitInfo.distance = near;
-				hitInfo.point = ray.origin + ray.direction * near;
 			}
 			return hitInfo.collider != null;
 		}
@@ -173,13 +166,12 @@ namespace UnityEngine {
 			Bounds ba = a.Box(), bb = b.Box();
 			Bounce(a, ba, bb);
 			Bounce(b, bb, ba);
-			Vector3 point = (ba.center + bb.center) * 0.5f;
-			Engine.Send(a.gameObject, "OnCollisionEnter", Hit(b, point));
-			Engine.Send(b.gameObject, "OnCollisionEnter", Hit(a, point));
+			Engine.Send(a.gameObject, "OnCollisionEnter", Hit(b));
+			Engine.Send(b.gameObject, "OnCollisionEnter", Hit(a));
 		}
 
-		static Collision Hit(Collider other, Vector3 point) {
-			return new Collision { collider = other, contacts = new[] { new ContactPoint { otherCollider = other, point = point } } };
+		static Collision Hit(Collider other) {
+			return new Collision { collider = other, contacts = new[] { new ContactPoint { otherCollider = other } } };
 		}
 
 		// Reflects a moving body's velocity on the axis of least overlap, away from the other box.

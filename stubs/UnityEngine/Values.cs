@@ -19,7 +19,6 @@ namespace UnityEngine {
 		public static float Distance(Vector2 a, Vector2 b) { return ((Vector3)(a - b)).magnitude; }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Vector3 {
@@ -73,7 +72,6 @@ namespace UnityEngine {
 		public Color(float r, float g, float b) : this(r, g, b, 1) { }
 		public static Color red { get { return new Color(1, 0, 0); } }
 		public static Color white { get { return new Color(1, 1, 1); } }
-		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	public struct Color32 {
