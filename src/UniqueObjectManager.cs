@@ -13,7 +13,7 @@ public class UniqueObjectManager : MonoBehaviour {
 
 	public static GameObject[] Prefabs;
 	public static GameObject[] SceneObjects;
-	public static List<GameObject> CreatedObjects = new List<GameObject>();
+	public static List<GameObject> CreatedObjects;
 
 	void Awake() {
 		Prefabs = prefabs;
@@ -21,11 +21,9 @@ public class UniqueObjectManager : MonoBehaviour {
 		CreatedObjects = new List<GameObject>();
 	}
 
-	public static GameObject InstantiatePrefab(string prefabName, Vector3 position, Quaternion rotation) {
+	public static void InstantiatePrefab(string prefabName, Vector3 position, Quaternion rotation) {
 		GameObject prefab = System.Array.Find(Prefabs, p => p.name == prefabName);
-		GameObject created = (GameObject)Instantiate(prefab, position, rotation);
-		CreatedObjects.Add(created);
-		return created;
+		CreatedObjects.Add((GameObject)Instantiate(prefab, position, rotation));
 	}
 
 	public static void DestroyObject(GameObject go) {
