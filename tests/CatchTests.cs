@@ -14,11 +14,6 @@ public class CatchTests : GameTest {
 		return Object.FindObjectsOfType<Catchable>().Single();
 	}
 
-	static void Touch(Catchable fruit) {
-		Move(fruit.gameObject, 1, 0);
-		Point(1, 0);
-	}
-
 	static FruitLevelCounter Levels { get { return Find<FruitLevelCounter>("FruitLevelCounter"); } }
 
 	[Fact]
@@ -38,7 +33,7 @@ public class CatchTests : GameTest {
 
 		fruit = DropFruit();
 		score = Score;
-		Touch(fruit);
+		Touch(fruit.gameObject);
 		Assert.True(fruit == null);
 		Assert.Equal(score + 200, Score);
 
@@ -56,10 +51,10 @@ public class CatchTests : GameTest {
 		Release();
 		Find<TextMesh>("FruitCount").text = "8";
 		Catchable fruit = DropFruit();
-		Touch(fruit);
+		Touch(fruit.gameObject);
 		Assert.Null(Ball.GetComponent<PowerUpController>().currentPowerUp);
 		fruit = DropFruit();
-		Touch(fruit);
+		Touch(fruit.gameObject);
 		PowerUp powerUp = Ball.GetComponent<PowerUpController>().currentPowerUp;
 		Assert.Equal(powerUp.activatedMessage + " / " + powerUp.activatedMessage2, Note("Message"));
 	}

@@ -88,6 +88,12 @@ public abstract class GameTest : IDisposable {
 	protected static int Score { get { return int.Parse(Find<TextMesh>("Score").text); } }
 	protected static string Note(string name) { return Find<TextMesh>(name + "1").text + " / " + Find<TextMesh>(name + "2").text; }
 
+	// Holds the fruit still under the pointer, as a touch passing over it.
+	protected static void Touch(GameObject fruit) {
+		Move(fruit, 1, 0);
+		Point(1, 0);
+	}
+
 	// Sends the ball at the object from just below it.
 	protected static void Shoot(GameObject ball, Component target, float speed = 6) {
 		ball.transform.position = target.transform.position - new Vector3(0, 0.4f, 0);

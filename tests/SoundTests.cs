@@ -10,8 +10,7 @@ public class SoundTests : GameTest {
 		GameObject fruit = (GameObject)Object.Instantiate(GameObject.Find("G").GetComponent<FruitList>().GiveFruit(), new Vector3(1, 0, -3.510119f), Quaternion.identity);
 		Counter.AddCatchable();
 		Engine.Frame();
-		Move(fruit, 1, 0);
-		Point(1, 0);
+		Touch(fruit);
 	}
 
 	string[] FruitSounds() { return Regex.Matches(Log, "sound (fruit\\d)").Select(m => m.Groups[1].Value).ToArray(); }
