@@ -33,7 +33,7 @@ public static partial class Scenes {
 			move.MaxSpeed = 9;
 			move.MaxSpeedLimit = 14;
 			move.acceleration = 1.5f;
-			move.BallPaddleTurn = 10;
+			move.BallPaddleTurn = 200;
 			move.maxSlowDownHeight = 1;
 			move.trailOrigin = trail;
 			move.enabled = false;
@@ -147,6 +147,15 @@ public static partial class Scenes {
 		GameObject background = Make("Background");
 		background.AddComponent<SpriteRenderer>();
 
+		GameObject notes = Make("Notes", 0, 0, null, "Respawn");
+		Text("Line2", "", 0, -0.5f, notes.transform);
+		Text("Line1", "", 0, 0.5f, notes.transform);
+		TextOutput output = notes.AddComponent<TextOutput>();
+		if(scene == 2) {
+			output.sceneNote1 = "Follow";
+			output.sceneNote2 = "the finger";
+		}
+
 		GameObject blocks = Make("Blocks", -0.089f, 3.6f, null, "Blocks");
 		CreateLevel level = blocks.AddComponent<CreateLevel>();
 		level.height = 4;
@@ -174,14 +183,6 @@ public static partial class Scenes {
 		input.PlayerBall = Ball("PlayerBall", true, paddle, trail, powerUps, scene);
 		input.PlayerBallBigger = Ball("PlayerBallBigger", false, paddle, trail, powerUps, scene);
 
-		GameObject notes = Make("Notes", 0, 0, null, "Respawn");
-		Text("Line2", "", 0, -0.5f, notes.transform);
-		Text("Line1", "", 0, 0.5f, notes.transform);
-		TextOutput output = notes.AddComponent<TextOutput>();
-		if(scene == 2) {
-			output.sceneNote1 = "Follow";
-			output.sceneNote2 = "the finger";
-		}
 		GameObject texts = Make("Texts", 0, 0, null, "Finish");
 		TextsScript textsScript = texts.AddComponent<TextsScript>();
 		textsScript.tekstit.Add(Text("Message1", "Touch", 0, 1, texts.transform));
@@ -226,7 +227,7 @@ public static partial class Scenes {
 		FruitCamera(fruits);
 
 		if(scene == 2) {
-			GameObject finger = Sized(Make("Finger", 0, -1, Make("Hand").transform), 0.4f, 0.4f, 1);
+			GameObject finger = Sized(Make("Finger", 0, -5.6f, Make("Hand").transform), 0.4f, 0.4f, 1);
 			finger.transform.parent.gameObject.AddComponent<Animator>();
 			finger.AddComponent<BoxCollider>();
 			Audio(finger);

@@ -212,6 +212,7 @@ public class BlockCounter : MonoBehaviour
 		// and the third scores 100 × 3.
 		fruitCounterOverall[fruitName]++; // Lisätään se kokonaismäärään
 		fruitCountUI.AddFruitUI();
+		GameObject.FindWithTag("FruitCamera").GetComponent<FruitCameraCreate>().CreateFruit(fruitName, true);
 		fruitCatchCombo++; // Lisätään myös comboa
 		AddScores(100, fruitCatchCombo);
 

@@ -33,17 +33,17 @@ public class BallTests : GameTest {
 	}
 
 	[Fact]
-	public void J8_APaddleHitSendsTheBallUpByTheOffsetAndResetsTheCombos() {
+	public void J8_AnEdgeHitOnThePaddleTurnsTheBallAndResetsTheCombos() {
 		Play("GameScene");
 		GameObject ball = Release();
 		Counter.AddCombo();
-		Move(ball, 0.5f, -4.1f, 0, -6);
+		Move(ball, 0.6f, -4.1f, 0, -6);
 		Wait(0.1f);
 		Assert.Equal(0, Counter.GetComboCount());
 		Assert.Contains("sound paddleHit", Log);
 		Vector3 v = ball.rigidbody.velocity;
 		Assert.True(v.y > 0);
-		Assert.Equal(3 / 100f, v.x / v.y, 3);
+		Assert.Equal(35.75, System.Math.Atan2(v.x, v.y) * 180 / System.Math.PI, 2);
 	}
 
 	[Fact]

@@ -6,24 +6,23 @@ public class FruitCameraTests : GameTest {
 
 	static FruitCameraCreate FruitCamera { get { return Find<FruitCameraCreate>("FruitCamera"); } }
 
-	static PowerUpController Collect(int count) {
+	// Catches fruit one by one, with no power-up on before each catch.
+	static PowerUpController Catch(int count) {
 		PowerUpController powerUps = Ball.GetComponent<PowerUpController>();
 		for(int i = 0; i < count; i++) {
 			powerUps.DisablePowerUp();
-			FruitCamera.CreateFruit("kiwi", true);
+			CatchFruit();
 		}
 		return powerUps;
 	}
 
 	[Fact]
-	public void J21_CollectedFruitFillsTheSidesInTurnAndIsKeptAcrossRuns() {
+	public void J21_CaughtFruitFillsTheSidesInTurnAndIsKeptAcrossRuns() {
 		Play("GameScene");
 		Move(Release(), 0, -3);
-		Assert.Null(Collect(10).currentPowerUp);
-		Assert.NotNull(Collect(1).currentPowerUp);
-		Assert.Null(Collect(11).currentPowerUp);
-		Assert.NotNull(Collect(1).currentPowerUp);
-		Collect(1);
+		Assert.NotNull(Catch(11).currentPowerUp);
+		Assert.NotNull(Catch(12).currentPowerUp);
+		Assert.Null(Catch(1).currentPowerUp);
 		Assert.Equal(new[] { 23, 1 }, FruitCamera.collectedFruits.GroupBy(f => f.transform.parent.name).Select(g => g.Count()));
 		Quit();
 		Restart();
@@ -35,24 +34,26 @@ public class FruitCameraTests : GameTest {
 
 	[Fact]
 	public void J21_TheFourthSideScoresAndStartsOver() {
+		Load("Logo");
+		ES2.Save(Enumerable.Repeat("kiwi", 23 + 14 + 23 + 13).ToList(), "collectedFruitCamera");
 		Play("GameScene");
 		Move(Release(), 0, -3);
-		Collect(23 + 14 + 23 + 13);
 		Assert.Equal("PlaceHolder3", FruitCamera.collectedFruits.Last().transform.parent.name);
 		int score = Score;
-		Assert.NotNull(Collect(1).currentPowerUp);
+		Assert.NotNull(Catch(1).currentPowerUp);
 		Engine.Frame();
-		Assert.Equal(score + 25000, Score);
+		Assert.Equal(score + 25000 + 100, Score);
 		Assert.Equal("PlaceHolder0", FruitCamera.collectedFruits.Single().transform.parent.name);
 	}
 
 	[Fact]
 	public void J21_ReleasedFruitStopsWhenItLandsAndTheMixerLaunchesTheRocket() {
 		Play("GameScene");
-		FruitCamera.CreateFruit("apple", false);
-		FruitCamera.CreateFruit("banana", false);
+		CatchFruit();
+		CatchFruit();
 		GameObject.Find("FruitCamera").SendMessage("EnableKinematic");
 		Wait(1);
+		Assert.Equal(2, FruitCamera.collectedFruits.Count);
 		Assert.All(FruitCamera.collectedFruits, f => Assert.True(f.rigidbody.isKinematic && f.transform.position.y < 1000));
 		GameObject mixer = GameObject.Find("Mixer");
 		mixer.transform.position = new Vector3(1000, 1001.5f, 1000);

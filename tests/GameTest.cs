@@ -94,6 +94,14 @@ public abstract class GameTest : IDisposable {
 		Point(1, 0);
 	}
 
+	// A fruit from the level's list, dropped and caught by a touch as a broken block's fruit is.
+	protected static void CatchFruit() {
+		GameObject fruit = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("G").GetComponent<FruitList>().GiveFruit(), new Vector3(1, 0, -3.510119f), Quaternion.identity);
+		Counter.AddCatchable();
+		Engine.Frame();
+		Touch(fruit);
+	}
+
 	// Sends the ball at the object from just below it.
 	protected static void Shoot(GameObject ball, Component target, float speed = 6) {
 		ball.transform.position = target.transform.position - new Vector3(0, 0.4f, 0);

@@ -29,6 +29,18 @@ public class ModeTests : GameTest {
 	}
 
 	[Fact]
+	public void J15_FlappysBallRestsOnThePaddleUntilTheFirstTapLaunchesIt() {
+		Play("Flappy");
+		GameObject ball = Ball;
+		Wait(3);
+		Assert.Equal(-4.5f + 0.125f + 0.15f, ball.transform.position.y, 3);
+		Assert.DoesNotContain("sound ballOut", Log);
+		Tap(0, -4);
+		Wait(0.1f);
+		Assert.True(ball.transform.position.y > -4);
+	}
+
+	[Fact]
 	public void J15_TheCutterBallCutsFromABudgetThatGrowsEachSecond() {
 		Play("Enemies");
 		GameObject ball = Release();
@@ -76,22 +88,43 @@ public class ModeTests : GameTest {
 	}
 
 	[Fact]
-	public void J15_TheTutorialFingerFollowsTheBallAndRecoversFromHits() {
+	public void J15_LeavingAClearedEnemiesLevelWhileAnEnemyIsLeftIsNoWin() {
+		Play("Enemies");
+		Release();
+		Counter.LevelCompleted("Birdie");
+		Wait(3);
+		foreach(Catchable fruit in Object.FindObjectsOfType<Catchable>()) {
+			if(fruit != null) Touch(fruit.gameObject);
+		}
+		Wait(3);
+		Assert.Contains("sound congratulations", Log);
+	}
+
+	// Holds the paddle aside and lets the ball fall past it onto the finger.
+	static void Miss(GameObject ball, GameObject finger) {
+		Point(-2.7f, -4.5f);
+		Move(ball, finger.transform.position.x, -5.1f, 0, -6);
+		Wait(0.1f);
+	}
+
+	[Fact]
+	public void J15_TheTutorialFingerUnderThePaddleFollowsTheBallAndRecoversFromHits() {
 		Play("Tutorial");
 		GameObject ball = Release(), finger = GameObject.Find("Finger");
 		Assert.Equal(1, PlayerPrefs.GetInt("FingerSeen"));
+		int blocks = Blocks.Length;
+		for(int i = 0; i < 250; i++) Point(ball.transform.position.x, -4.5f);
+		Assert.True(Blocks.Length < blocks);
 		Move(ball, 1.5f, -3);
 		Wait(0.5f);
 		Assert.Equal(1.5f, finger.transform.position.x, 2);
 		finger.SendMessage("PlayComeBack");
 		Assert.EndsWith("sound fingerComeBack", Log.Trim());
 		Animator hand = GameObject.Find("Hand").GetComponent<Animator>();
-		Shoot(ball, finger.transform);
+		Miss(ball, finger);
 		Assert.Contains("sound fingerHit", Log);
 		Assert.False(hand.GetBool("hit"));
-		Move(ball, 0, -3);
-		Wait(0.1f);
-		Shoot(ball, finger.transform);
+		Miss(ball, finger);
 		Assert.True(hand.GetBool("hit"));
 		Assert.False(finger.GetComponent<MoveFinger>().enabled);
 		Wait(0.3f);
@@ -99,9 +132,7 @@ public class ModeTests : GameTest {
 		Wait(0.3f);
 		Assert.True(finger.GetComponent<MoveFinger>().enabled);
 		PlayerPrefs.SetInt("missionAccomplished", 1);
-		Move(ball, 0, -3);
-		Wait(0.1f);
-		Shoot(ball, finger.transform);
+		Miss(ball, finger);
 		Wait(0.3f);
 		Assert.False(finger.activeSelf);
 		GameObject.Find("TutorialSounds").SendMessage("playTutorialSound");

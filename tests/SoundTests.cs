@@ -5,14 +5,6 @@ using Xunit;
 
 public class SoundTests : GameTest {
 
-	// A fruit from the level's list, dropped and caught by a touch as a broken block's fruit is.
-	static void CatchFruit() {
-		GameObject fruit = (GameObject)Object.Instantiate(GameObject.Find("G").GetComponent<FruitList>().GiveFruit(), new Vector3(1, 0, -3.510119f), Quaternion.identity);
-		Counter.AddCatchable();
-		Engine.Frame();
-		Touch(fruit);
-	}
-
 	string[] FruitSounds() { return Regex.Matches(Log, "sound (fruit\\d)").Select(m => m.Groups[1].Value).ToArray(); }
 
 	[Fact]

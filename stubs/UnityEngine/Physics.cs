@@ -155,6 +155,26 @@ namespace UnityEngine {
 			}
 			touching = now;
 			foreach(Tuple<Collider, Collider> pair in begun) Contact(pair.Item1, pair.Item2);
+			foreach(Tuple<Collider, Collider> pair in now) {
+				if(!Settle(pair.Item1, pair.Item2)) Settle(pair.Item2, pair.Item1);
+			}
+		}
+
+		// Puts a moving body that sank into a solid collider back on its surface, on the axis of
+		// least overlap, and stops its sinking there.
+		static bool Settle(Collider c, Collider other) {
+			Rigidbody body = c.attachedRigidbody;
+			if(body == null || body.isKinematic) return false;
+			Bounds own = c.Box(), box = other.Box();
+			int axis = Overlap(own, box, 0) < Overlap(own, box, 1) ? 0 : 1;
+			float side = Math.Sign(own.center[axis] - box.center[axis]), depth = Overlap(own, box, axis);
+			if(c.isTrigger || other.isTrigger || !c.enabled || !other.enabled || depth <= 0) return true;
+			Vector3 p = body.transform.position, v = body.velocity;
+			p[axis] += side * depth;
+			body.transform.position = p;
+			if(v[axis] * side < 0) v[axis] = 0;
+			body.velocity = v;
+			return true;
 		}
 
 		static void Contact(Collider a, Collider b) {
