@@ -108,9 +108,9 @@ public class LevelTests : GameTest {
 
 	[Fact]
 	public void J12_ALostBallEndsTheGameAndEntersTheHighScores() {
+		AllDiamondLevels();
 		Play("GameScene");
 		PlayerPrefs.SetInt("FingerSeen", 1);
-		NoDiamondLevels();
 		GameObject ball = Release();
 		Shoot(ball, Blocks[0]);
 		ball.transform.position = new Vector3(0, -6.9f, 0);
