@@ -1,6 +1,7 @@
 /*
  * Stand-in for the game engine: plain physics (no rotation, no friction), colliders as world boxes,
- * collision and trigger events with a plain bounce, bodies put back on what they sink into, raycasts, and the orthographic camera.
+ * collision and trigger events with a plain bounce, bodies put back on what they sink into,
+ * raycasts, and the orthographic camera.
  */
 using System;
 using System.Collections.Generic;
