@@ -145,7 +145,7 @@ namespace UnityEngine {
 				for(int j = i + 1; j < all.Count; j++) {
 					Collider a = all[i], b = all[j];
 					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					bool moving = (ra != null && !ra.isKinematic) || (rb != null && !rb.isKinematic);
+					bool moving = Moving(ra) || Moving(rb);
 					Tuple<Collider, Collider> pair = Tuple.Create(a, b);
 					if(!moving || (ra != null && ra == rb) || ignored.Contains(pair)) continue;
 					Bounds ba = a.Box(), bb = b.Box();
@@ -157,25 +157,31 @@ namespace UnityEngine {
 			touching = now;
 			foreach(Tuple<Collider, Collider> pair in begun) Contact(pair.Item1, pair.Item2);
 			foreach(Tuple<Collider, Collider> pair in now) {
-				if(!Settle(pair.Item1, pair.Item2)) Settle(pair.Item2, pair.Item1);
+				Collider a = pair.Item1, b = pair.Item2;
+				if(a.isTrigger || b.isTrigger || !a.enabled || !b.enabled) continue;
+				if(Moving(a.attachedRigidbody)) Settle(a, b);
+				else if(Moving(b.attachedRigidbody)) Settle(b, a);
 			}
 		}
 
+		static bool Moving(Rigidbody body) { return body != null && !body.isKinematic; }
+
+		// The axis of least overlap, on which boxes bounce and are pushed apart.
+		static int Axis(Bounds a, Bounds b) { return Overlap(a, b, 0) < Overlap(a, b, 1) ? 0 : 1; }
+
 		// Puts a moving body that sank into a solid collider back on its surface, on the axis of
 		// least overlap, and stops its sinking there.
-		static bool Settle(Collider c, Collider other) {
-			Rigidbody body = c.attachedRigidbody;
-			if(body == null || body.isKinematic) return false;
+		static void Settle(Collider c, Collider other) {
 			Bounds own = c.Box(), box = other.Box();
-			int axis = Overlap(own, box, 0) < Overlap(own, box, 1) ? 0 : 1;
+			int axis = Axis(own, box);
 			float side = Math.Sign(own.center[axis] - box.center[axis]), depth = Overlap(own, box, axis);
-			if(c.isTrigger || other.isTrigger || !c.enabled || !other.enabled || depth <= 0) return true;
+			if(depth <= 0) return;
+			Rigidbody body = c.attachedRigidbody;
 			Vector3 p = body.transform.position, v = body.velocity;
 			p[axis] += side * depth;
 			body.transform.position = p;
 			if(v[axis] * side < 0) v[axis] = 0;
 			body.velocity = v;
-			return true;
 		}
 
 		static void Contact(Collider a, Collider b) {
@@ -198,8 +204,8 @@ namespace UnityEngine {
 		// Reflects a moving body's velocity on the axis of least overlap, away from the other box.
 		static void Bounce(Collider c, Bounds own, Bounds other) {
 			Rigidbody body = c.attachedRigidbody;
-			if(body == null || body.isKinematic) return;
-			int axis = Overlap(own, other, 0) < Overlap(own, other, 1) ? 0 : 1;
+			if(!Moving(body)) return;
+			int axis = Axis(own, other);
 			Vector3 v = body.velocity;
 			if(v[axis] * (own.center[axis] - other.center[axis]) < 0) {
 				v[axis] = -v[axis];
