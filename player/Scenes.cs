@@ -104,7 +104,7 @@ public static partial class Scenes {
 	static void Logo() {
 		MainCamera();
 		Make("ES2").AddComponent<ES2Init>();
-		GameObject levels = Make("LevelsToComplete", -0.9f, 0, null, "LevelsToComplete");
+		GameObject levels = Make("LevelsToComplete", 0, 0, null, "LevelsToComplete");
 		levels.AddComponent<LevelsToComplete>();
 		Symmetry map = levels.AddComponent<Symmetry>();
 		map.height = 5;

@@ -210,6 +210,7 @@ public class BlockCounter : MonoBehaviour
 
 		// The combo is raised before scoring, so the first catch after a paddle hit scores 100 × 1
 		// and the third scores 100 × 3.
+		fruitCounterCurrent[fruitName]++;
 		fruitCounterOverall[fruitName]++; // Lisätään se kokonaismäärään
 		fruitCountUI.AddFruitUI();
 		GameObject.FindWithTag("FruitCamera").GetComponent<FruitCameraCreate>().CreateFruit(fruitName, true);
@@ -400,7 +401,7 @@ public class BlockCounter : MonoBehaviour
 
 		// SetLevelCompleted also adds 1 to worldCursor, so a cleared level advances it by two and
 		// a lost or escaped ball by one.
-		PlayerPrefs.SetInt("worldCursor", PlayerPrefs.GetInt("worldCursor", 0) + 1);
+		PlayerPrefs.SetInt("worldCursor", PlayerPrefs.GetInt("worldCursor", 1) + 1);
 		int currentWorld = PlayerPrefs.GetInt("world");
 		// Once the cursor reaches 5, PrepareSmall is set to 1 only if the current world is named
 		// Sailing.
@@ -514,13 +515,14 @@ public class BlockCounter : MonoBehaviour
 	// Update is called once per frame
 	private void LateUpdate()
 	{
-		// A fall below -6.8 counts as a lost ball unless the level was already cleared.
-		if(playerBall.transform.position.y <= -6.8 && !levelCompleted)
+		// A fall below -6.8 counts as a lost ball unless the level was already cleared. Both endings
+		// hide the ball, so each starts once.
+		if(playerBall.activeSelf && playerBall.transform.position.y <= -6.8 && !levelCompleted)
 			StartCoroutine(BallOut());
 		
 		// Leaving above y 10 or beyond x ±6 ends the level as if it were cleared, but without
 		// SetLevelCompleted, and only while no ball-out is in progress.
-		if(playerBall.transform.position.y >= 10 || playerBall.transform.position.x < -6 || playerBall.transform.position.x > 6){ // Pallo karkasi ylös tai sivulle
+		if(playerBall.activeSelf && (playerBall.transform.position.y >= 10 || playerBall.transform.position.x < -6 || playerBall.transform.position.x > 6)){ // Pallo karkasi ylös tai sivulle
 			if(PlayerPrefs.GetInt("ballOut") == 0){
 				playerBall.SetActive(false);
 				StartCoroutine(LevelCompleted());

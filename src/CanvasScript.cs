@@ -15,7 +15,7 @@ public class CanvasScript : MonoBehaviour {
 			instance = this;
 		}
 		else if(instance != this && transform.GetChild(0).GetChild(0).childCount > 0){
-			Destroy(instance);
+			Destroy(instance.gameObject);
 			DontDestroyOnLoad(gameObject); // Säilytetään itse Canvas
 			instance = this;
 		}

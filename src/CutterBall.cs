@@ -45,7 +45,7 @@ public class CutterBall : MonoBehaviour {
 				// four matching blocks in range cuts the first two in child order.
 				if(cutOnly != null)
 				{
-					if(Vector2.Distance(child.position, transform.position) < touchRadius && deepOfCut > 0 && child.tag == cutOnly.tag)
+					if(Vector2.Distance(child.position, transform.position) < touchRadius && deepOfCut > 0 && child.tag == cutOnly.tag && child.collider.enabled)
 					{
 						GetComponent<PowerUpController>().PowerUpEffect(child.gameObject);
 						child.GetComponent<Destroy>().DeleteBlock(true);
@@ -54,7 +54,7 @@ public class CutterBall : MonoBehaviour {
 				}
 				else
 				{
-					if(Vector2.Distance(child.position, transform.position) < touchRadius && deepOfCut > 0)
+					if(Vector2.Distance(child.position, transform.position) < touchRadius && deepOfCut > 0 && child.collider.enabled)
 					{
 						GetComponent<PowerUpController>().PowerUpEffect(child.gameObject);
 						child.GetComponent<Destroy>().DeleteBlock(true);

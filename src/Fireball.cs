@@ -13,7 +13,7 @@ public class Fireball : PowerUp {
 		}
 		
 		Destroy ballHit = target.GetComponent<Destroy>();
-		Destroy[] destroyConverted = new Destroy[32];
+		Destroy[] destroyConverted = new Destroy[blocks.Length];
 		
 		for ( int j = 0; j < blocks.Length; j++ ) {
 			if(Vector3.Distance(blocks[j].transform.position, ballHit.transform.position) < 2f)

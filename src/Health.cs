@@ -1,7 +1,7 @@
 /*
  * Counts ball hits on the finger at 10 health each. When health reaches zero it disables
  * MoveFinger and plays the hit animation, then either deactivates the finger if
- * missionAccomplished is 1 or recovers after 0.6 s.
+ * missionAccomplished is 1 or recovers with its starting health after 0.6 s.
  */
 using UnityEngine;
 using System.Collections;
@@ -10,6 +10,7 @@ using System.Collections.Generic;
 public class Health : MonoBehaviour {
 
 	public float health;
+	private float fullHealth;
 
 	private Animator animator;
 
@@ -19,6 +20,7 @@ public class Health : MonoBehaviour {
 	void Start()
 	{
 		animator = transform.parent.GetComponent<Animator>();
+		fullHealth = health;
 	}
 
 	void OnCollisionEnter(Collision collision)
@@ -50,6 +52,7 @@ public class Health : MonoBehaviour {
 		else
 		{
 			animator.SetBool("hit", false);
+			health = fullHealth;
 			yield return new WaitForSeconds(0.3f);
 			GetComponent<MoveFinger>().enabled = true;
 		}

@@ -44,8 +44,8 @@ public class MoveFinger : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if((ball.transform.position.x < transform.position.x) || 
-			((transform.position.x < ball.transform.position.x) && !pendingMove)){
+		if(((ball.transform.position.x < transform.position.x) || 
+			(transform.position.x < ball.transform.position.x)) && !pendingMove){
 			MoveTowards(ball.transform.position.x);
 		}
 	}

@@ -11,7 +11,7 @@ public class RowDestroy : PowerUp {
 		}
 
 		Destroy ballHit = target.GetComponent<Destroy>();
-		Destroy[] destroyConverted = new Destroy[32];
+		Destroy[] destroyConverted = new Destroy[blocks.Length];
 		for ( int j = 0; j < blocks.Length; j++ ) {
 			if(blocks[j].gridY == ballHit.gridY)
 				destroyConverted[j] = blocks[j];

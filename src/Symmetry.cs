@@ -72,8 +72,8 @@ public class Symmetry : MonoBehaviour {
 
     public void DrawSymmetry(bool[,] symmetry){
         // Centres the grid. For example, height 4 gives 1.5, so rows sit at (j - 1.5) * (1 +
-        // marginal): with marginal 0.2 that is -1.8 to 1.8 around the transform. Columns use the
-        // same offset, so they are centred only when width equals height.
+        // marginal): with marginal 0.2 that is -1.8 to 1.8 around the transform. DrawItemSlot centres
+        // the columns the same way by the width.
         float valienMaara = height / 2f - 0.5f;
         // With an odd width, integer division leaves the middle column out: width 5 draws columns
         // 0, 1 and their mirrors 4, 3, but never 2.
@@ -95,7 +95,8 @@ public class Symmetry : MonoBehaviour {
 
     private void DrawItemSlot(int i, int j, float valienMaara)
     {
-        var itemSlot = Instantiate(itemSlotEmpty[0], new Vector3(transform.position.x + (i - valienMaara * marginal - valienMaara) + (i * marginal), transform.position.y + (j - valienMaara * marginal - valienMaara) + (j * marginal), -3.510119f), Quaternion.identity) as GameObject;
+        float sarakeMaara = width / 2f - 0.5f;
+        var itemSlot = Instantiate(itemSlotEmpty[0], new Vector3(transform.position.x + (i - sarakeMaara * marginal - sarakeMaara) + (i * marginal), transform.position.y + (j - valienMaara * marginal - valienMaara) + (j * marginal), -3.510119f), Quaternion.identity) as GameObject;
         itemSlot.transform.parent = transform;
         NameAndSave(itemSlot, i, j);
     }

@@ -35,6 +35,7 @@ public class TextsScript : MonoBehaviour {
         animation["StartTextAnimation"].speed = 1;
         animation.Play();
         SetMessage(message, message2);
+        StopAllCoroutines(); // Only the newest message is taken out
         StartCoroutine(DisableText());
     }
 
@@ -52,8 +53,10 @@ public class TextsScript : MonoBehaviour {
         // message appeared.
         yield return null;
         yield return new WaitForSeconds(2.5f);
-        // A negative speed runs the clip in reverse to animate the text back out.
+        // A negative speed runs the clip in reverse from its end to animate the text back out; the
+        // clip rewound to zero when it finished forward.
         animation["StartTextAnimation"].speed = -1;
+        animation["StartTextAnimation"].time = animation["StartTextAnimation"].length;
         animation.Play();
     }
 }

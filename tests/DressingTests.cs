@@ -16,6 +16,10 @@ public class DressingTests : GameTest {
 		Load("Menu");
 		Play("GameScene");
 		Assert.Same(canvas, GameObject.FindGameObjectsWithTag("FruitCanvas").Single());
+		new GameObject("Fruit").transform.parent = canvas.transform.GetChild(0).GetChild(0);
+		GameObject newcomer = (GameObject)Object.Instantiate(canvas);
+		Engine.Frame();
+		Assert.Same(newcomer, GameObject.FindGameObjectsWithTag("FruitCanvas").Single());
 		Assert.True(Camera.main.enabled);
 		Animator panel = GameObject.Find("FadePanel").GetComponent<Animator>();
 		panel.SetBool("fadeOn", true);

@@ -94,12 +94,15 @@ public abstract class GameTest : IDisposable {
 		Point(1, 0);
 	}
 
-	// A fruit from the level's list, dropped and caught by a touch as a broken block's fruit is.
-	protected static void CatchFruit() {
+	// A fruit from the level's list, dropped and caught by a touch as a broken block's fruit is; gives
+	// its name.
+	protected static string CatchFruit() {
 		GameObject fruit = (GameObject)UnityEngine.Object.Instantiate(GameObject.Find("G").GetComponent<FruitList>().GiveFruit(), new Vector3(1, 0, -3.510119f), Quaternion.identity);
 		Counter.AddCatchable();
 		Engine.Frame();
+		string name = fruit.GetComponent<Catchable>().fruitName;
 		Touch(fruit);
+		return name;
 	}
 
 	// Sends the ball at the object from just below it.

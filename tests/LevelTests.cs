@@ -83,6 +83,7 @@ public class LevelTests : GameTest {
 		NoDiamondLevels();
 		string level = Counter.fullLevelName;
 		Release();
+		string fruit = CatchFruit();
 		ClearLevel();
 		Wait(0.6f);
 		Assert.Contains("sound congratulations", Log);
@@ -91,6 +92,7 @@ public class LevelTests : GameTest {
 		Assert.InRange(Application.loadedLevel, 3, 6);
 		Assert.Equal((1, 2, 3), (PlayerPrefs.GetInt(level), PlayerPrefs.GetInt("levelsInARow"), PlayerPrefs.GetInt("worldCursor")));
 		Assert.True(ES2.Load<int>("playerCurrentScore") > 0);
+		Assert.Equal(1, PlayerPrefs.GetInt(fruit + "C"));
 		Assert.Equal(0.1f, PlayerPrefs.GetFloat("getsHarder"), 3);
 		Engine.Frame();
 		Assert.Equal("2 levels / in a row", Note("Line"));
@@ -100,10 +102,12 @@ public class LevelTests : GameTest {
 	public void J12_ABallEscapingUpEndsTheLevelWithoutCountingIt() {
 		Play("GameScene");
 		Release().transform.position = new Vector3(0, 10.5f, 0);
-		Wait(1.6f);
+		Wait(0.1f);
+		Assert.Single(Engine.coroutines, c => c.owner == Counter);
+		Wait(1.5f);
 		Assert.Equal(0, PlayerPrefs.GetInt("levelsInARow"));
 		Assert.Equal(0, PlayerPrefs.GetInt("missionAccomplished"));
-		Assert.Equal(1, PlayerPrefs.GetInt("worldCursor"));
+		Assert.Equal(2, PlayerPrefs.GetInt("worldCursor"));
 	}
 
 	[Fact]
@@ -116,6 +120,7 @@ public class LevelTests : GameTest {
 		ball.transform.position = new Vector3(0, -6.9f, 0);
 		Wait(0.1f);
 		Assert.False(ball.activeSelf);
+		Assert.Single(Engine.coroutines, c => c.owner == Counter);
 		Assert.Contains("sound ballOut", Log);
 		Wait(1.5f);
 		Assert.Equal(50, HighScoreList.hSList.GetHighestScore());

@@ -53,7 +53,9 @@ public class ModeTests : GameTest {
 		Destroy[] blocks = Blocks;
 		blocks[1].tag = "Finish";
 		Move(ball, blocks[0].transform.position.x, blocks[0].transform.position.y - 0.3f);
-		Move(blocks[1].gameObject, blocks[0].transform.position.x + 0.3f, blocks[0].transform.position.y - 0.3f);
+		Move(blocks[1].gameObject, blocks[0].transform.position.x, blocks[0].transform.position.y - 0.65f);
+		Engine.Frame();
+		Assert.Equal(1, cutter.deepOfCut);
 		Engine.Frame();
 		Assert.Equal(1, cutter.deepOfCut);
 		Wait(0.3f);
@@ -132,6 +134,7 @@ public class ModeTests : GameTest {
 		Wait(0.3f);
 		Assert.True(finger.GetComponent<MoveFinger>().enabled);
 		PlayerPrefs.SetInt("missionAccomplished", 1);
+		Miss(ball, finger);
 		Miss(ball, finger);
 		Wait(0.3f);
 		Assert.False(finger.activeSelf);

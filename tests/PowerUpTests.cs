@@ -11,12 +11,20 @@ public class PowerUpTests : GameTest {
 		return controller;
 	}
 
+	// Copies of the block behind it until the level holds 33 blocks.
+	static void Crowd(Destroy block) {
+		Transform blocks = block.transform.parent;
+		while(blocks.childCount < 33) ((GameObject)Object.Instantiate(block.gameObject, block.transform.position + new Vector3(0, 0, 1), Quaternion.identity)).transform.parent = blocks;
+		Engine.Frame();
+	}
+
 	[Fact]
 	public void J13_FireballBreaksTheBlocksWithinTwoUnitsOfTheHitBlock() {
 		Play("GameScene");
 		GameObject ball = Release();
 		Lot<Fireball>(ball);
 		Assert.Equal("Fire / ball!", Note("Message"));
+		Crowd(Blocks[0]);
 		Destroy[] blocks = Blocks;
 		Destroy target = blocks[0];
 		Destroy[] near = blocks.Where(b => Vector3.Distance(b.transform.position, target.transform.position) < 2).ToArray();
@@ -32,10 +40,11 @@ public class PowerUpTests : GameTest {
 		Play("GameScene");
 		GameObject ball = Release();
 		Lot<RowDestroy>(ball);
+		Crowd(Blocks[0]);
 		Destroy[] blocks = Blocks;
 		Destroy target = blocks[0];
 		Shoot(ball, target);
-		Wait(0.7f);
+		Wait(2.5f);
 		Assert.Equal(blocks.Where(b => b.gridY != target.gridY), Blocks);
 		Assert.Contains("sound rowDestroy", Log);
 		Assert.NotEmpty(Object.FindObjectsOfType<Catchable>());

@@ -116,7 +116,8 @@ namespace UnityEngine {
 		object ICloneable.Clone() { return MemberwiseClone(); }
 	}
 
-	// A playing state's time moves by deltaTime x speed, held within 0 ... length; it stops at the end.
+	// A playing state's time moves by deltaTime x speed, held within 0 ... length; it stops at the end,
+	// and one played forward rewinds to 0 there.
 	public class Animation : Behaviour {
 		List<AnimationState> states = new List<AnimationState>();
 
@@ -131,6 +132,7 @@ namespace UnityEngine {
 			foreach(AnimationState s in states.Where(s => s.playing)) {
 				s.time = Math.Max(0, Math.Min(s.length, s.time + deltaTime * s.speed));
 				s.playing = s.speed > 0 ? s.time < s.length : s.speed < 0 && s.time > 0;
+				if(!s.playing && s.speed > 0) s.time = 0;
 			}
 		}
 	}

@@ -135,6 +135,7 @@ namespace UnityEngine {
 		public Coroutine StartCoroutine(string methodName) {
 			return StartCoroutine((IEnumerator)Engine.Pick(GetType(), methodName, Engine.NoArg).Invoke(this, null));
 		}
+		public void StopAllCoroutines() { Engine.coroutines.ForEach(c => c.done |= c.owner == this); }
 		public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) {
 			Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
