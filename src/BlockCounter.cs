@@ -480,21 +480,21 @@ public class BlockCounter : MonoBehaviour
 	private void SetTextsOff(){
 		GameObject[] texts = GameObject.FindGameObjectsWithTag("Finish");
 		foreach(GameObject text in texts){
-			text.gameObject.SetActive(false);
+			text.SetActive(false);
 		}
 	}
 	private void SetText(string text1, string text2, int priority){
 		foreach(GameObject text in GameObject.FindGameObjectsWithTag("Respawn")){
 			if(text.GetComponent<TextOutput>() != null){
-				text.gameObject.GetComponent<TextOutput>().SetText(text1, text2, priority);
+				text.GetComponent<TextOutput>().SetText(text1, text2, priority);
 			}
 		}
 	}
 	private void SetText(string text1, string text2, int priority, bool diamondLevel){
 		foreach(GameObject text in GameObject.FindGameObjectsWithTag("Respawn")){
 			if(text.GetComponent<TextOutput>() != null){
-				text.gameObject.GetComponent<TextOutput>().SetText(text1, text2, priority);
-				text.gameObject.GetComponent<TextOutput>().SetDiamond();
+				text.GetComponent<TextOutput>().SetText(text1, text2, priority);
+				text.GetComponent<TextOutput>().SetDiamond();
 			}
 		}
 	}

@@ -19,7 +19,7 @@ public class BlockTouch : MonoBehaviour {
 		Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 		RaycastHit hit;
 		if(Physics.Raycast(ray, out hit, 100)){
-			if(hit.transform == transform.parent.transform){
+			if(hit.transform == transform.parent){
 				destroy.BlockTouched();
 			}
 			

@@ -36,7 +36,7 @@ public class Destroy : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		counter = (transform.parent.transform).GetComponent<BlockCounter>();
+		counter = transform.parent.GetComponent<BlockCounter>();
 		counter.AddBlock();
 		aanet = Camera.main.GetComponent<Sound>();
 		levelColor = transform.parent.GetComponent<CreateLevel>().GetLevelColorObject();

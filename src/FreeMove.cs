@@ -14,7 +14,7 @@ public class FreeMove : MonoBehaviour
 							transform.localScale = new Vector3(.25f, .25f, .25f);
 						
 						foreach (GameObject go in GameObject.FindGameObjectsWithTag("Respawn"))
-						go.gameObject.SetActive(false);	//hous off with respawn markings
+						go.SetActive(false);	//hous off with respawn markings
 						
 						if(this.GetComponent<BallFlappyMove>() != null)
 						this.GetComponent<BallFlappyMove>().enabled = true;

@@ -19,7 +19,7 @@ public class FruitList : MonoBehaviour {
 	void Start () {
 		
 		float sum=0f;
-		probabilityMarginal = (float)1 / fruits.Count;
+		probabilityMarginal = 1f / fruits.Count;
 		
 		if(GivenProbabilities.Length == 0){
 			GivenProbabilities = new float[fruits.Count];

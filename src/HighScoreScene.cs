@@ -9,7 +9,7 @@ public class HighScoreScene : MonoBehaviour {
 	Vector3 startingPosition;
 
 	void Start () {
-		startingPosition = transform.GetChild(0).transform.position;
+		startingPosition = transform.GetChild(0).position;
 
 		highScoreList = FindObjectOfType<HighScoreList>();
 		List<Score> highScoreTable = highScoreList.highScoreTableInternal;

@@ -17,8 +17,8 @@ public class TextsScript : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        originalMessage = tekstit[0].GetComponent<TextMesh>().text;
-        originalMessage2 = tekstit[1].GetComponent<TextMesh>().text;
+        originalMessage = tekstit[0].text;
+        originalMessage2 = tekstit[1].text;
 	}
 
     private void EnableDefaultText()
@@ -41,8 +41,8 @@ public class TextsScript : MonoBehaviour {
 
     private void SetMessage(string message, string message2)
     {
-        tekstit[0].GetComponent<TextMesh>().text = message;
-        tekstit[1].GetComponent<TextMesh>().text = message2;
+        tekstit[0].text = message;
+        tekstit[1].text = message2;
         tekstit[0].gameObject.SetActive(true);
         tekstit[1].gameObject.SetActive(true);
     }
