@@ -34,8 +34,7 @@ public class BallMove : MonoBehaviour {
 		this.rigidbody.isKinematic = false;
 		
 		// Random.Range with ints excludes the upper bound, so x is a whole number from -3 to 2.
-		Vector3 startSpeed = new Vector3(UnityEngine.Random.Range(-3,3), 7, 0);
-		this.rigidbody.velocity = startSpeed;
+		this.rigidbody.velocity = new Vector3(UnityEngine.Random.Range(-3,3), 7, 0);
 		
 		counter = GameObject.FindWithTag("Blocks").GetComponent<BlockCounter>();	
 		
@@ -45,7 +44,7 @@ public class BallMove : MonoBehaviour {
 		float maraton = PlayerPrefs.GetFloat("getsHarder");
 		// Lerp clamps getsHarder to 0..1, so at 0.4 the line sits 40% of the way from minSlowDown
 		// to maxSlowDownHeight.
-		currentSlowDown = Mathf.Lerp(minSlowDown, maxSlowDownHeight, PlayerPrefs.GetFloat("getsHarder"));
+		currentSlowDown = Mathf.Lerp(minSlowDown, maxSlowDownHeight, maraton);
 		if(maraton > 0.5f){ // Kovemmaksi
 			// At getsHarder 0.7 the ceiling grows by 70%.
 			MaxSpeed *= (1.0f + maraton); // Nopeampi
@@ -100,12 +99,10 @@ public class BallMove : MonoBehaviour {
 					// at 100. For example, a hit 0.5 left of centre with BallPaddleTurn 10 gives
 					// (-3, 100). Below the slow-down line Update rescales the speed to Speed, so
 					// there the offset sets only the direction.
-					Vector3 speed = new Vector3(-(contactPoint.otherCollider.transform.position.x - transform.position.x) * BallPaddleTurn * 0.6f, 100, 0);
-					rigidbody.velocity = speed; // Pallo menee vasemmalle
+					rigidbody.velocity = new Vector3(-(contactPoint.otherCollider.transform.position.x - transform.position.x) * BallPaddleTurn * 0.6f, 100, 0); // Pallo menee vasemmalle
 				}
 				else{ // Jos oikealle:
-					Vector3 speed = new Vector3((transform.position.x - contactPoint.otherCollider.transform.position.x) * BallPaddleTurn * 0.6f, 100, 0);
-					rigidbody.velocity = speed;	// Pallo menee oikealle			
+					rigidbody.velocity = new Vector3((transform.position.x - contactPoint.otherCollider.transform.position.x) * BallPaddleTurn * 0.6f, 100, 0); // Pallo menee oikealle
 				}
 				counter.ResetCombo();
 			}

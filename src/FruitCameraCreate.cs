@@ -119,7 +119,7 @@ public class FruitCameraCreate : MonoBehaviour {
 		GameObject player = GameObject.FindWithTag("PlayerBall");
 			if(player != null)
 			{
-				GameObject.FindWithTag("PlayerBall").GetComponent<PowerUpController>().LotCurrentPowerUp();
+				player.GetComponent<PowerUpController>().LotCurrentPowerUp();
 			}
 		}
 	}
@@ -129,7 +129,7 @@ public class FruitCameraCreate : MonoBehaviour {
 		GameObject player = GameObject.FindWithTag("PlayerBall");
 			if(player != null)
 			{
-				GameObject.FindWithTag("PlayerBall").GetComponent<PowerUpController>().LotCurrentPowerUp();
+				player.GetComponent<PowerUpController>().LotCurrentPowerUp();
 			}
 	}
 	

@@ -28,7 +28,7 @@ public class FruitCountUI : MonoBehaviour {
 		{
 			GameObject ballPlayer = GameObject.FindWithTag("PlayerBall");
 			if(ballPlayer != null)
-				GameObject.FindWithTag("PlayerBall").GetComponent<PowerUpController>().LotCurrentPowerUp();
+				ballPlayer.GetComponent<PowerUpController>().LotCurrentPowerUp();
 		}
 		fruitCountText.text = "" + currentCount;
 	}

@@ -42,14 +42,12 @@ public class FruitList : MonoBehaviour {
 	// give random fruit with probabilities
 	public GameObject GiveFruit(){
 		float RandomValue = Random.Range(0.0f, 1.0f);
-		int number = 0;
 		
 		for(int i=0; i<GivenProbabilities.Length; i++)
 		{
-			number = i;
 			if(GivenProbabilities[i] <= RandomValue && RandomValue < (GivenProbabilities[i] + probabilityMarginal))
 			{
-				return fruits[number];
+				return fruits[i];
 			}
 		}
 		return fruits[Random.Range(0, fruits.Count)];

@@ -146,8 +146,7 @@ public class Symmetry : MonoBehaviour {
         // The first letter of the slot text, in any case, picks the prefab: g, y, p or b map to
         // indexes 0 to 3, so "P..." gives itemSlotFilled[2]. Any other letter returns null, and an
         // empty text makes Substring throw.
-        string itemTag = accordingTo.GetComponent<TextMesh>().text;
-        itemTag = itemTag.Substring(0, 1).ToLower();
+        string itemTag = accordingTo.GetComponent<TextMesh>().text.Substring(0, 1).ToLower();
 
         switch (itemTag)
         {
@@ -169,8 +168,7 @@ public class Symmetry : MonoBehaviour {
     {
         // Same letter-to-prefab mapping as the overload above, taking the name itself instead of a
         // slot.
-        string itemTag = accordingTo;
-        itemTag = itemTag.Substring(0, 1).ToLower();
+        string itemTag = accordingTo.Substring(0, 1).ToLower();
 
         switch (itemTag)
         {
