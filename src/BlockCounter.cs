@@ -186,8 +186,8 @@ public class BlockCounter : MonoBehaviour
 	
 	public int FruitsCatchedOverall(){
 		int result = 0;
-		foreach(KeyValuePair<string, int> ff in fruitCounterOverall){
-			result += ff.Value;
+		foreach(KeyValuePair<string, int> fruitCount in fruitCounterOverall){
+			result += fruitCount.Value;
 		}
 		return result;
 	}

@@ -94,8 +94,8 @@ public class CreateLevel : MonoBehaviour {
 			}
 			
 		if(GameObject.FindWithTag("LevelsToComplete").GetComponent<LevelsToComplete>().ExistsDiamond(counter.fullLevelName)){
-			int randoTodo = Random.Range(0, transform.childCount);
-			transform.GetChild(randoTodo).GetComponent<Destroy>().diamondBlock = true;
+			int diamondIndex = Random.Range(0, transform.childCount);
+			transform.GetChild(diamondIndex).GetComponent<Destroy>().diamondBlock = true;
 		}
 		SetColors(arvottu);	}
 								
@@ -147,25 +147,25 @@ public class CreateLevel : MonoBehaviour {
 	}
 	
 	void createBlock(int i, int j, float valienMaara, Material material){ //Aika vanha tapa testattu, mutta muuan tavoin käytetty. Koordinaatiston muutos.
-		GameObject v;
+		GameObject block;
 		int genIndex = 0;
 		
 		if(blockClass.Count > 1)
 		{
 			genIndex = CreateOrNot(0.3f) ? 1 : 0;
-			v = GameObject.Instantiate(blockClass[genIndex]) as GameObject;
+			block = GameObject.Instantiate(blockClass[genIndex]) as GameObject;
 		}
 		else
-			v = GameObject.Instantiate(blockClass[0]) as GameObject;
-		v.transform.position = new Vector3(transform.position.x+(i - valienMaara*-marginal - valienMaara) + i*marginal,transform.position.y+(j - valienMaara*-marginal - valienMaara) + j*marginal, -3.510119f);
-		v.transform.rotation = Quaternion.identity;
-		Destroy t = v.GetComponent<Destroy>();
-		t.blockNumber = blockNumber;
-		t.gridX = i;
-		t.gridY = j;
-		t.healthPoints = blockHealth[genIndex];
-		v.transform.parent = transform;
-		v.renderer.material = material;
+			block = GameObject.Instantiate(blockClass[0]) as GameObject;
+		block.transform.position = new Vector3(transform.position.x+(i - valienMaara*-marginal - valienMaara) + i*marginal,transform.position.y+(j - valienMaara*-marginal - valienMaara) + j*marginal, -3.510119f);
+		block.transform.rotation = Quaternion.identity;
+		Destroy destroy = block.GetComponent<Destroy>();
+		destroy.blockNumber = blockNumber;
+		destroy.gridX = i;
+		destroy.gridY = j;
+		destroy.healthPoints = blockHealth[genIndex];
+		block.transform.parent = transform;
+		block.renderer.material = material;
 		blockNumber++;
 		}
 	

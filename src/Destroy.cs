@@ -126,9 +126,9 @@ public class Destroy : MonoBehaviour {
 	
 	void createCatchable(GameObject catchable, int comboValue){
 		counter.AddCatchable();
-		GameObject y = Instantiate(catchable, transform.position, Quaternion.identity) as GameObject;
-		y.rigidbody.AddTorque(50, 50, 100);
-		y.rigidbody.AddForce(Random.Range(-3, 3)*150, 200, 0);
+		GameObject instance = Instantiate(catchable, transform.position, Quaternion.identity) as GameObject;
+		instance.rigidbody.AddTorque(50, 50, 100);
+		instance.rigidbody.AddForce(Random.Range(-3, 3)*150, 200, 0);
 	}
 	
 	public void SetLevelColor(GameObject levelColor){

@@ -42,7 +42,7 @@ public class FruitCameraCreate : MonoBehaviour {
 	public void CreateFruit(string fruit, bool activate){
 		
 		GameObject fruitToCollect = showFruits.Find(//Lambda ftw! Name of the fruit is just the .prefab name, we need only the base.
-			delegate (GameObject moi){return moi.name == fruit;}
+			delegate (GameObject showFruit){return showFruit.name == fruit;}
 		);
 		
 		GameObject collectedFruit = (GameObject) Instantiate(fruitToCollect, Vector3.zero, fruitToCollect.transform.rotation);

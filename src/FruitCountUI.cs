@@ -11,10 +11,10 @@ public class FruitCountUI : MonoBehaviour {
 	{
 		fruitCountText = GetComponent<TextMesh>();
 
-		GameObject _blocks = GameObject.FindWithTag("Blocks");
+		GameObject blocks = GameObject.FindWithTag("Blocks");
 
-		if(_blocks != null)
-			fruitCountText.text = "" + _blocks.GetComponent<BlockCounter>().FruitsCatchedOverall();
+		if(blocks != null)
+			fruitCountText.text = "" + blocks.GetComponent<BlockCounter>().FruitsCatchedOverall();
 	}
 	
 	public void AddFruitUI()
