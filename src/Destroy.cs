@@ -47,8 +47,6 @@ public class Destroy : MonoBehaviour {
 	void OnCollisionEnter(Collision collision){
 		if(collision.contacts[0].otherCollider.tag == "PlayerBall"){
 			_healthPoints -= 30f;
-			if(_healthPoints > 0){
-				}
 			if(!kops)
 				{
 				kops = true;

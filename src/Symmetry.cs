@@ -111,7 +111,7 @@ public class Symmetry : MonoBehaviour {
         // When no DiamondLevels save exists yet, every drawn level name is registered as a diamond
         // level.
         if (!ES2.Exists("DiamondLevels"))
-            GetComponent<LevelsToComplete>().AddDiamondLevel(name);
+            levelsToComplete.AddDiamondLevel(name);
         itemSlot.GetComponent<TextMesh>().text = name;
         
         if (levelsToComplete.DiamondAcquired(name))
