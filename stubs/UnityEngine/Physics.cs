@@ -158,7 +158,7 @@ namespace UnityEngine {
 			foreach(Tuple<Collider, Collider> pair in begun) Contact(pair.Item1, pair.Item2);
 			foreach(Tuple<Collider, Collider> pair in now) {
 				Collider a = pair.Item1, b = pair.Item2;
-				if(a.isTrigger || b.isTrigger || !a.enabled || !b.enabled) continue;
+				if(a.isTrigger || b.isTrigger || !a.enabled || !b.enabled || Moving(a.attachedRigidbody) && Moving(b.attachedRigidbody)) continue;
 				if(Moving(a.attachedRigidbody)) Settle(a, b);
 				else if(Moving(b.attachedRigidbody)) Settle(b, a);
 			}
@@ -169,8 +169,8 @@ namespace UnityEngine {
 		// The axis of least overlap, on which boxes bounce and are pushed apart.
 		static int Axis(Bounds a, Bounds b) { return Overlap(a, b, 0) < Overlap(a, b, 1) ? 0 : 1; }
 
-		// Puts a moving body that sank into a solid collider back on its surface, on the axis of
-		// least overlap, and stops its sinking there.
+		// Puts a moving body that sank into a solid collider that does not move back on its surface,
+		// on the axis of least overlap, and stops its sinking there.
 		static void Settle(Collider c, Collider other) {
 			Bounds own = c.Box(), box = other.Box();
 			int axis = Axis(own, box);
